@@ -218,8 +218,7 @@ public class JAdController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// The ad-free purchase blocks showing only; LoadAd still loads. "storepage" has no case here,
-	/// so it never shows.
+	/// The ad-free purchase blocks showing only; LoadAd still loads.
 	/// </summary>
 	public void ShowAd(string at)
 	{
@@ -235,6 +234,7 @@ public class JAdController : MonoBehaviour {
 		case "gamewin": SendMessage("Show"+gamewin,SendMessageOptions.DontRequireReceiver); break;
 			
 		case "upgradepage": SendMessage ("Show"+upgradepage,SendMessageOptions.DontRequireReceiver); break;
+		case "storepage": SendMessage ("Show"+storepage,SendMessageOptions.DontRequireReceiver); break;
 
 		}
 	}

@@ -54,7 +54,6 @@ public class JFacebook : MonoBehaviour
     
     public void PostMsg()
     {
-        // isAlreadyConnected always returns true, so SignIn is never called from here.
         if(!isAlreadyConnected())
         {
             SignIn();
@@ -72,11 +71,12 @@ public class JFacebook : MonoBehaviour
     
     public bool isAlreadyConnected()
     {
-        return true;
+        return FB.IsLoggedIn;
     }
     
     public void SignOut()
     {
+        FB.LogOut();
     }
     
     void AuthCallback(ILoginResult result)

@@ -458,11 +458,14 @@ public class MenuMonster : MonoBehaviour
 		}
 
 		priceText.text=string.Empty+price[currentPlayerIndex];
+		topSpeedTxt.text=string.Empty+topSpeed[currentPlayerIndex];
 		speedBar.fillAmount=speed[currentPlayerIndex];
 		brakeBar.fillAmount=brake[currentPlayerIndex];
 		handlingBar.fillAmount=handling[currentPlayerIndex];
 
 		for(int k=1;k<6;k++){
+			if (k != currentPlayerIndex)
+				players[k].SetActive(false);
 		}
 		
 		buyButton_PS.SetActive (false);
@@ -479,7 +482,6 @@ public class MenuMonster : MonoBehaviour
         if (currentPlayerIndex == 5)
             nextPlayerButton.SetActive(false);
 
-        // Only ever switches the current model on; earlier models are never switched off here.
         players[currentPlayerIndex].SetActive(true);
 
 		if (GameData.IsVehicleUnlock (currentPlayerIndex)){
