@@ -45,13 +45,15 @@ public static class Host
 	}
 
 	/// <summary>
-	/// One typed line (the README lists them), then a second of game time.
+	/// One typed line (the README lists them; a blank one does nothing), then a second of game time.
 	/// </summary>
 	public static void Command(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (w[0])
+		switch (w.Length > 0 ? w[0] : string.Empty)
 		{
+		case "":
+			break;
 		case "tap":
 			Find(w[1]).SendMessage(w[2], w.Length < 4 ? null : int.TryParse(w[3], out int n) ? n : w[3]);
 			break;
