@@ -136,7 +136,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static IEnumerable<T> Live<T>()
+		internal static T[] Live<T>()
 		{
 			return objects.Where(o => o.active).SelectMany(o => o.components).OfType<T>()
 				.Where(c => !(c is Behaviour b) || b.enabled).ToArray();

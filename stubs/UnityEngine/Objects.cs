@@ -45,6 +45,16 @@ namespace UnityEngine
 			return (T)(Object)copy;
 		}
 
+		/// <summary>
+		/// Stores a value that a player sees, printing the line when the value changes.
+		/// </summary>
+		internal static void Shown<T>(ref T field, T value, string line)
+		{
+			if (!EqualityComparer<T>.Default.Equals(field, value))
+				Debug.Log(line);
+			field = value;
+		}
+
 		public static void Destroy(Object o)
 		{
 			Debug.Log(o.name + " destroyed");
@@ -63,7 +73,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.Live<T>().ToArray();
+			return Engine.Live<T>();
 		}
 	}
 
@@ -86,9 +96,10 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (active != value && !Engine.building)
-				Debug.Log(name + (value ? " shown" : " hidden"));
-			active = value;
+			if (Engine.building)
+				active = value;
+			else
+				Shown(ref active, value, name + (value ? " shown" : " hidden"));
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -161,12 +172,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return isEnabled; }
-			set
-			{
-				if (isEnabled != value)
-					Debug.Log(name + (value ? " enabled" : " disabled"));
-				isEnabled = value;
-			}
+			set { Shown(ref isEnabled, value, name + (value ? " enabled" : " disabled")); }
 		}
 	}
 
@@ -282,12 +288,7 @@ namespace UnityEngine.UI
 		public string text
 		{
 			get { return shown; }
-			set
-			{
-				if (shown != value)
-					Debug.Log(name + ": " + value);
-				shown = value;
-			}
+			set { Shown(ref shown, value, name + ": " + value); }
 		}
 	}
 
@@ -299,23 +300,13 @@ namespace UnityEngine.UI
 		public Sprite sprite
 		{
 			get { return shown; }
-			set
-			{
-				if (shown != value)
-					Debug.Log(name + " sprite: " + value.name);
-				shown = value;
-			}
+			set { Shown(ref shown, value, name + " sprite: " + value.name); }
 		}
 
 		public float fillAmount
 		{
 			get { return fill; }
-			set
-			{
-				if (fill != value)
-					Debug.Log(name + " fill: " + value);
-				fill = value;
-			}
+			set { Shown(ref fill, value, name + " fill: " + value); }
 		}
 	}
 }
