@@ -61,8 +61,8 @@ public class JAdController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs as a coroutine so the schedule download can be awaited; if the request errors, the
-	/// hard-coded sequence in the else branch is used.
+	/// Runs as a coroutine so the schedule download can be awaited; if the request errors or its
+	/// body can't be read, the hard-coded sequence is used.
 	/// </summary>
 	IEnumerator  Start ()
 	{
@@ -82,43 +82,44 @@ public class JAdController : MonoBehaviour {
 			// timeToLoad seconds after the schedule arrives.
 			previousTime=Time.time;
 			
-			System.Xml.XmlDocument doc = new System.Xml.XmlDocument ();
-			doc.LoadXml (www.text);
-			node1 = doc.SelectNodes ("GameName/ads")[0];
+			// A body that doesn't parse, or lacks an attribute, gets the built-in sequence too.
+			try {
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument ();
+				doc.LoadXml (www.text);
+				node1 = doc.SelectNodes ("GameName/ads")[0];
 			
-			// GetNamedItem returns null for an absent attribute, so every attribute read here must
-			// exist in the XML or Start throws before any ads are created.
-			nodeVal[0]=node1.Attributes.GetNamedItem ("menu").Value;
-			nodeVal[1]=node1.Attributes.GetNamedItem ("levelsel").Value;
-			nodeVal[2]=node1.Attributes.GetNamedItem ("levelcom").Value;
-			nodeVal[3]=node1.Attributes.GetNamedItem ("levelfail").Value;
-			nodeVal[4]=node1.Attributes.GetNamedItem ("levelpas").Value;
-			nodeVal[5]=node1.Attributes.GetNamedItem ("gamewin").Value;
-			nodeVal[6]=node1.Attributes.GetNamedItem ("adc").Value;
+				nodeVal[0]=node1.Attributes.GetNamedItem ("menu").Value;
+				nodeVal[1]=node1.Attributes.GetNamedItem ("levelsel").Value;
+				nodeVal[2]=node1.Attributes.GetNamedItem ("levelcom").Value;
+				nodeVal[3]=node1.Attributes.GetNamedItem ("levelfail").Value;
+				nodeVal[4]=node1.Attributes.GetNamedItem ("levelpas").Value;
+				nodeVal[5]=node1.Attributes.GetNamedItem ("gamewin").Value;
+				nodeVal[6]=node1.Attributes.GetNamedItem ("adc").Value;
 			
-			nodeVal[7]=node1.Attributes.GetNamedItem ("adtime").Value;
-			nodeVal[8]=node1.Attributes.GetNamedItem ("adctime").Value;
+				nodeVal[7]=node1.Attributes.GetNamedItem ("adtime").Value;
+				nodeVal[8]=node1.Attributes.GetNamedItem ("adctime").Value;
 			
-			nodeVal[9]=node1.Attributes.GetNamedItem ("upgradepage").Value;
-			nodeVal[10]=node1.Attributes.GetNamedItem ("storepage").Value;
-			
-			
-			nodeTime[0]=node1.Attributes.GetNamedItem ("ctime").Value;
-			nodeTime[1]=node1.Attributes.GetNamedItem ("utime").Value;
-			// Both nodeTime[1] and nodeTime[2] read "utime", so timeToAmz always equals timeToU.
-			nodeTime[2]=node1.Attributes.GetNamedItem ("utime").Value;
-			
-			// int.Parse throws on non-numeric text, which stops the coroutine before
-			// SetAdsSequenceVal runs.
-			timeToC=int.Parse(nodeTime[0]);
-			timeToU=int.Parse(nodeTime[1]);
-			timeToAmz=int.Parse(nodeTime[2]);
-			
-			timeToLoad=int.Parse(nodeVal[7]);
-			timeToLoadAdc=int.Parse(nodeVal[8]);
+				nodeVal[9]=node1.Attributes.GetNamedItem ("upgradepage").Value;
+				nodeVal[10]=node1.Attributes.GetNamedItem ("storepage").Value;
 			
 			
-			SetAdsSequenceVal(nodeVal[0],nodeVal[1],nodeVal[2],nodeVal[3],nodeVal[4],nodeVal[5],nodeVal[6],nodeVal[9],nodeVal[10]);
+				nodeTime[0]=node1.Attributes.GetNamedItem ("ctime").Value;
+				nodeTime[1]=node1.Attributes.GetNamedItem ("utime").Value;
+				// Both nodeTime[1] and nodeTime[2] read "utime", so timeToAmz always equals timeToU.
+				nodeTime[2]=node1.Attributes.GetNamedItem ("utime").Value;
+			
+				timeToC=int.Parse(nodeTime[0]);
+				timeToU=int.Parse(nodeTime[1]);
+				timeToAmz=int.Parse(nodeTime[2]);
+			
+				timeToLoad=int.Parse(nodeVal[7]);
+				timeToLoadAdc=int.Parse(nodeVal[8]);
+			
+			
+				SetAdsSequenceVal(nodeVal[0],nodeVal[1],nodeVal[2],nodeVal[3],nodeVal[4],nodeVal[5],nodeVal[6],nodeVal[9],nodeVal[10]);
+			} catch (System.Exception) {
+				SetAdsSequenceVal("ad","c","ad","adc","ad","c","false","ad","adc");
+			}
 		} else {
 			SetAdsSequenceVal("ad","c","ad","adc","ad","c","false","ad","adc");
 		}

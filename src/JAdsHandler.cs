@@ -47,8 +47,9 @@ public class JAdsHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores social buttons only if they were visible when a panel opened; clearing the state
-	/// prevents a second restore.
+	/// Restores social buttons only if they were visible when a panel opened; a saved "Show" is
+	/// kept when a panel opens over another that hid them. Clearing the state prevents a second
+	/// restore.
 	/// </summary>
 	void CheckJPlusState()
 	{
@@ -76,7 +77,8 @@ public class JAdsHandler : MonoBehaviour
 			return;
 		}
 		
-		JPlusState = _jGPlus.state;
+		if(JPlusState != "Show")
+			JPlusState = _jGPlus.state;
 		
 		HideAllToShow();
 		exitPage.SetActive(true);
@@ -101,7 +103,8 @@ public class JAdsHandler : MonoBehaviour
 		}
 		if(JAdController.isNoAdsPurchased())
 			return;
-		JPlusState = _jGPlus.state;
+		if(JPlusState != "Show")
+			JPlusState = _jGPlus.state;
 		
 		HideAllToShow();
 		_bigAd2017.ShowBigAd();
@@ -166,7 +169,8 @@ public class JAdsHandler : MonoBehaviour
 			return;
 		}
 		
-		JPlusState = _jGPlus.state;
+		if(JPlusState != "Show")
+			JPlusState = _jGPlus.state;
 		
 		HideAllToShow();
 		
@@ -191,7 +195,8 @@ public class JAdsHandler : MonoBehaviour
 		}
 		if(JAdController.isNoAdsPurchased())
 			return;
-		JPlusState = _jGPlus.state;
+		if(JPlusState != "Show")
+			JPlusState = _jGPlus.state;
 		
 		HideAllToShow();
 		smallAd.SetActive(true);

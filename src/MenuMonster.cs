@@ -363,6 +363,7 @@ public class MenuMonster : MonoBehaviour
         {
             JAdsHandler.instance.HideAll();
         }
+        currentPage = "Menu";
     }
     
 
@@ -412,6 +413,10 @@ public class MenuMonster : MonoBehaviour
 				break;
 			case "PlayerSelection":
 				TweenPlayerSelection ();
+				break;
+			default:
+				// The store opened on top of this page, which is current again.
+				currentPage = lastPage;
 				break;
 			}
 			// Set to "Store" so that a later store opening without a page switch won't re-tween a
@@ -777,6 +782,7 @@ public class MenuMonster : MonoBehaviour
 			// fourth callback and 2000 coins on the sixth.
 			if(watchedIndex>=3){
 				GameData.SetCoins(GameData.GetCoins()+1000);
+				UpdateCurrency();
 				rewardType=string.Empty;
 				watchedIndex=0;
 			}else{
@@ -793,6 +799,7 @@ public class MenuMonster : MonoBehaviour
 		case "Coins2000":
 			if(watchedIndex>=5){
 				GameData.SetCoins(GameData.GetCoins()+2000);
+				UpdateCurrency();
 				rewardType=string.Empty;
 				watchedIndex=0;
 			}else{

@@ -32,6 +32,9 @@ public class MenuTests : Play
 			Engine.log.Where(l => l.StartsWith("title") && l.EndsWith(" In")));
 		Assert.True(Find("exitPage").activeSelf);
 
+		Lines("key Escape", "tap MenuMonster OnPlus", "key Escape", "key Escape");
+		Assert.True(Find("exitPage").activeSelf);
+
 		Lines("key Escape");
 		int clicks = Count("ButtonClick(Clone) created");
 		Find("MenuMonster").SendMessage("OnTapToPlay");
