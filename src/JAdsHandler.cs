@@ -47,9 +47,18 @@ public class JAdsHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores social buttons only if they were visible when a panel opened; a saved "Show" is
-	/// kept when a panel opens over another that hid them. Clearing the state prevents a second
-	/// restore.
+	/// Saves whether the social buttons show before a panel hides them; a saved "Show" is kept
+	/// when a panel opens over another that hid them.
+	/// </summary>
+	void SaveJPlusState()
+	{
+		if(JPlusState != "Show")
+			JPlusState = _jGPlus.state;
+	}
+	
+	/// <summary>
+	/// Restores social buttons only if they were visible when a panel opened; clearing the state
+	/// prevents a second restore.
 	/// </summary>
 	void CheckJPlusState()
 	{
@@ -77,8 +86,7 @@ public class JAdsHandler : MonoBehaviour
 			return;
 		}
 		
-		if(JPlusState != "Show")
-			JPlusState = _jGPlus.state;
+		SaveJPlusState();
 		
 		HideAllToShow();
 		exitPage.SetActive(true);
@@ -103,8 +111,7 @@ public class JAdsHandler : MonoBehaviour
 		}
 		if(JAdController.isNoAdsPurchased())
 			return;
-		if(JPlusState != "Show")
-			JPlusState = _jGPlus.state;
+		SaveJPlusState();
 		
 		HideAllToShow();
 		_bigAd2017.ShowBigAd();
@@ -169,8 +176,7 @@ public class JAdsHandler : MonoBehaviour
 			return;
 		}
 		
-		if(JPlusState != "Show")
-			JPlusState = _jGPlus.state;
+		SaveJPlusState();
 		
 		HideAllToShow();
 		
@@ -195,8 +201,7 @@ public class JAdsHandler : MonoBehaviour
 		}
 		if(JAdController.isNoAdsPurchased())
 			return;
-		if(JPlusState != "Show")
-			JPlusState = _jGPlus.state;
+		SaveJPlusState();
 		
 		HideAllToShow();
 		smallAd.SetActive(true);
