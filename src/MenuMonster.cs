@@ -684,8 +684,7 @@ public class MenuMonster : MonoBehaviour
         if (PlayerPrefs.GetString("Sound") == "Off")
             return;
 
-        GameObject obj =
-                   (GameObject)Instantiate(Resources.Load("ButtonClick")) as GameObject;
+        GameObject obj = (GameObject)Instantiate(Resources.Load("ButtonClick"));
         obj.transform.position = Camera.main.transform.position;
         // Kept alive through scene loads, so the click sound isn't cut off when OnPlayAt_PS loads
         // the game scene.
