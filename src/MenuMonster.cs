@@ -892,11 +892,11 @@ public class MenuMonster : MonoBehaviour
         countSBig++;
     }
 
-    IEnumerator ShowAd(string at,float xval,float yval)
+    IEnumerator ShowAd(string at,float minDelay,float maxDelay)
     {
-        // Waits a random delay between xval and yval seconds, so the ad appears just after the
-        // page animation.
-        yield return new WaitForSeconds(Random.Range(xval, yval));
+        // Waits a random delay between minDelay and maxDelay seconds, so the ad appears just after
+        // the page animation.
+        yield return new WaitForSeconds(Random.Range(minDelay, maxDelay));
         if (FindObjectOfType<JAdController>())
         {
             FindObjectOfType<JAdController>().ShowAd(at);
