@@ -21,7 +21,7 @@ public class JAdController : MonoBehaviour {
 	int timeToLoadAdc=5;
 	int timeToU;
 	
-	System.Xml.XmlNode node1;
+	System.Xml.XmlNode adsNode;
 	public static JAdController instance;
 	
 	[HideInInspector] string menu,levelsel,levelcom,levelfail,levelpas,gamewin;
@@ -86,27 +86,27 @@ public class JAdController : MonoBehaviour {
 			try {
 				System.Xml.XmlDocument doc = new System.Xml.XmlDocument ();
 				doc.LoadXml (www.text);
-				node1 = doc.SelectNodes ("GameName/ads")[0];
+				adsNode = doc.SelectNodes ("GameName/ads")[0];
 			
-				nodeVal[0]=node1.Attributes.GetNamedItem ("menu").Value;
-				nodeVal[1]=node1.Attributes.GetNamedItem ("levelsel").Value;
-				nodeVal[2]=node1.Attributes.GetNamedItem ("levelcom").Value;
-				nodeVal[3]=node1.Attributes.GetNamedItem ("levelfail").Value;
-				nodeVal[4]=node1.Attributes.GetNamedItem ("levelpas").Value;
-				nodeVal[5]=node1.Attributes.GetNamedItem ("gamewin").Value;
-				nodeVal[6]=node1.Attributes.GetNamedItem ("adc").Value;
+				nodeVal[0]=adsNode.Attributes.GetNamedItem ("menu").Value;
+				nodeVal[1]=adsNode.Attributes.GetNamedItem ("levelsel").Value;
+				nodeVal[2]=adsNode.Attributes.GetNamedItem ("levelcom").Value;
+				nodeVal[3]=adsNode.Attributes.GetNamedItem ("levelfail").Value;
+				nodeVal[4]=adsNode.Attributes.GetNamedItem ("levelpas").Value;
+				nodeVal[5]=adsNode.Attributes.GetNamedItem ("gamewin").Value;
+				nodeVal[6]=adsNode.Attributes.GetNamedItem ("adc").Value;
 			
-				nodeVal[7]=node1.Attributes.GetNamedItem ("adtime").Value;
-				nodeVal[8]=node1.Attributes.GetNamedItem ("adctime").Value;
+				nodeVal[7]=adsNode.Attributes.GetNamedItem ("adtime").Value;
+				nodeVal[8]=adsNode.Attributes.GetNamedItem ("adctime").Value;
 			
-				nodeVal[9]=node1.Attributes.GetNamedItem ("upgradepage").Value;
-				nodeVal[10]=node1.Attributes.GetNamedItem ("storepage").Value;
+				nodeVal[9]=adsNode.Attributes.GetNamedItem ("upgradepage").Value;
+				nodeVal[10]=adsNode.Attributes.GetNamedItem ("storepage").Value;
 			
 			
-				nodeTime[0]=node1.Attributes.GetNamedItem ("ctime").Value;
-				nodeTime[1]=node1.Attributes.GetNamedItem ("utime").Value;
+				nodeTime[0]=adsNode.Attributes.GetNamedItem ("ctime").Value;
+				nodeTime[1]=adsNode.Attributes.GetNamedItem ("utime").Value;
 				// Both nodeTime[1] and nodeTime[2] read "utime", so timeToAmz always equals timeToU.
-				nodeTime[2]=node1.Attributes.GetNamedItem ("utime").Value;
+				nodeTime[2]=adsNode.Attributes.GetNamedItem ("utime").Value;
 			
 				timeToC=int.Parse(nodeTime[0]);
 				timeToU=int.Parse(nodeTime[1]);
