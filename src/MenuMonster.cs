@@ -764,8 +764,7 @@ public class MenuMonster : MonoBehaviour
 			GameData.UnlockLevel(currentLevelClicked);
 			// Every level button rechecks its lock, so the unlocked level updates without
 			// reloading the scene.
-			LevelButtons[] lvbtns=FindObjectsOfType<LevelButtons>();
-			foreach(LevelButtons lvbtn in lvbtns){
+			foreach(LevelButtons lvbtn in FindObjectsOfType<LevelButtons>()){
 				lvbtn.CheckLock();
 			}
 			AnimateIn(page_successfullyUnlockLevel);
