@@ -81,7 +81,7 @@ public class MenuMonster : MonoBehaviour
 
 	public GameObject invalidObj,nonInvalidObj;
 
-	private float appilcationOutTime;
+	private float applicationOutTime;
 
 	private int watchedIndex;
 
@@ -724,14 +724,14 @@ public class MenuMonster : MonoBehaviour
 		rewardType = "Coins2000FB";
 		// Stores the time the player left, so that coming back to the app can tell whether they
 		// stayed away long enough.
-		appilcationOutTime=Time.time;
+		applicationOutTime=Time.time;
 		Application.OpenURL("https://social.example/game-page/");
 	}
 
 	void OnApplicationFocus(bool focus){
 		// Pays 2000 coins only on regaining focus more than 6 s after leaving; clearing rewardType
 		// makes the payout happen once.
-		if (focus && rewardType=="Coins2000FB" && Time.time>(appilcationOutTime+6)) {
+		if (focus && rewardType=="Coins2000FB" && Time.time>(applicationOutTime+6)) {
 			GameData.SetCoins(GameData.GetCoins()+2000);
 			AnimateIn(page_successfullyGetCurrency);
 			rewardType=string.Empty;
